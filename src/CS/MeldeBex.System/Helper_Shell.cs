@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.IO;
+using DORNEVAN.Utility;
+
+namespace MeldeBex
+{
+    public class Helper_Shell
+    {
+        private const string ROOT_TITLE = "我的电脑";
+        public static TreeNode CurrentNode;
+        public static string CurrentPath
+        {
+            get { return CorrectPath(CurrentNode.FullPath); }
+            set
+            {
+                TreeView  tv = CurrentNode.TreeView;
+                if (Directory.Exists(value))
+                {
+                    DirectoryInfo Dir = new DirectoryInfo(value);
+                    string tempDrive = string.Format("({0})", Dir.Root.Name.Substring(0, 2).ToUpper());
+                    bool DiskFound = false;
+                    TreeNode tn = tv.Nodes[0];
+                    tn.Expand();
+                    for (int i = 0; i < tn.Nodes.Count; i++)
+                    {
+                        if (tn.Nodes[i].Text.IndexOf(tempDrive) >= 0)
+                        {
+                            tn = tn.Nodes[i];
+                            DiskFound = true;
+                            break;
+                        }
+                    }
+                    if (DiskFound)
+                    {
+                        string[] DirLines = value.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
+                        for (int i = 1; i < DirLines.Length; i++)
+                        {
+                            tn.Expand();
+                            DiskFound = false;
+                            foreach (TreeNode tn1 in tn.Nodes)
+                            {
+                                if (string.Compare(DirLines[i], tn1.Text, true) == 0)
+                                {
+                                    DiskFound = true;
+                                    tn = tn1;
+                                    break;
+                                }
+                            }
+                            if (!DiskFound)
+                            {
+                                return;
+                            }
+                        }
+                        tv.SelectedNode = tn;
+                        tn.EnsureVisible();
+                    }
+                }
+            }
+        }
+        //
+        public static void CreateShellTree(TreeView tv)
+        {
+            tv.BeforeExpand += new TreeViewCancelEventHandler(tv_BeforeExpand);
+            tv.AfterExpand += new TreeViewEventHandler(tv_AfterExpand);
+            tv.AfterCollapse += new TreeViewEventHandler(tv_AfterCollapse);
+            tv.AfterSelect += new TreeViewEventHandler(tv_AfterSelect);
+            //
+            GetDrive(tv);
+        }
+        //
+        public delegate void NodeSelected(object sender,TreeViewEventArgs e);
+        public static NodeSelected NodeSelectedNotify = null;
+        public static void SetNotity(NodeSelected handle)
+        {
+            NodeSelectedNotify = handle;
+        }
+        private static void tv_AfterCollapse(object sender, TreeViewEventArgs e)
+        {
+            if (e.Node.Tag == null && e.Node.ImageKey != "Recycle")
+            {
+                e.Node.ImageKey = "FolderClose";
+                e.Node.SelectedImageKey = "FolderClose";
+            }
+        }
+        private static void tv_AfterExpand(object sender, TreeViewEventArgs e)
+        {
+            if (e.Node.Tag == null && e.Node.ImageKey != "Recycle")
+            {
+                e.Node.ImageKey = "FolderOpen";
+                e.Node.SelectedImageKey = "FolderOpen";
+            }
+        }
+        private static void tv_BeforeExpand(object sender, TreeViewCancelEventArgs e)
+        {
+            TreeView tv = (TreeView)sender;
+            tv.BeginUpdate();
+            foreach (TreeNode tn in e.Node.Nodes)
+            {
+                AddDirectories(tn);
+            }
+            tv.EndUpdate();
+        }
+        private static void tv_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            if (e.Node.Text == ROOT_TITLE)
+            {
+                CurrentNode = e.Node;
+            }
+            else
+            {
+                CurrentNode = e.Node;
+            }
+            if (NodeSelectedNotify != null)
+            {
+                NodeSelectedNotify(sender, e);
+            }
+        }
+        private static TreeNode CreateTreeNode(string nodeTxt, string imgKey)
+        {
+            TreeNode newNODE = new TreeNode(nodeTxt);
+            newNODE.ImageKey = imgKey;
+            newNODE.SelectedImageKey = imgKey;
+            return newNODE;
+        }
+        private static void GetDrive(TreeView tvFolder)
+        {
+            tvFolder.BeginUpdate();
+            //
+            tvFolder.Nodes.Clear();
+            TreeNode MyComputerNode = CreateTreeNode(ROOT_TITLE, "MyComputer");
+            MyComputerNode.Tag = "root";
+            tvFolder.Nodes.Add(MyComputerNode);
+            tvFolder.SelectedNode = MyComputerNode;
+            CurrentNode = MyComputerNode;
+            //
+            try
+            {
+                DriveInfo[] myLocalDrives = DriveInfo.GetDrives();
+                foreach (DriveInfo Drive in myLocalDrives)
+                {
+                    string tmpStr = string.Empty;
+                    string imgIndex = string.Empty;
+                    int DriveLenght = 0;
+                    try
+                    {
+                        DriveLenght = Drive.VolumeLabel.Length;
+                    }
+                    catch
+                    {
+                        DriveLenght = 0;
+                    }
+                    switch (Drive.DriveType)
+                    {
+                        case DriveType.Fixed:
+                            tmpStr = DriveLenght == 0 ? "本地磁盘" : Drive.VolumeLabel;
+                            imgIndex = "DriveFixed";
+                            break;
+                        case DriveType.CDRom:
+                            tmpStr = DriveLenght == 0 ? "DVD 驱动器" : Drive.VolumeLabel;
+                            imgIndex = "DriveCDRom";
+                            break;
+                        case DriveType.Removable:
+                            tmpStr = DriveLenght == 0 ? "可移动磁盘" : Drive.VolumeLabel;
+                            imgIndex = "DriveRemovable";
+                            break;
+                        case DriveType.Network:
+                            tmpStr = DriveLenght == 0 ? "网络驱动器" : Drive.VolumeLabel;
+                            imgIndex = "DriveNetwork";
+                            break;
+                    }
+                    tmpStr = tmpStr == string.Empty ? string.Format("{0} {1}", Drive.VolumeLabel, Drive.Name) : string.Format("{0} ({1})", tmpStr, Drive.Name.ToUpper().Substring(0, 2));
+                    if (imgIndex == string.Empty)
+                        imgIndex = "DriveUnknown";
+                    TreeNode newNODE = CreateTreeNode(tmpStr, imgIndex);
+                    newNODE.Tag = "drive";
+                    MyComputerNode.Nodes.Add(newNODE);
+                    AddDirectories(newNODE);
+                }
+            }
+            catch (IOException ie)
+            {
+                Utils.MessageBox_Error(ie.Message);
+            }
+            tvFolder.EndUpdate();
+            MyComputerNode.Expand();
+        }
+        private static string CorrectPath(string strPath)
+        {
+            if (strPath.Length <= ROOT_TITLE.Length)
+            {
+                return string.Empty;
+            }
+            strPath = strPath.Remove(0, ROOT_TITLE.Length + 1);
+            if (strPath.Substring(strPath.Length - 2, 1) == ":")
+            {
+                strPath = strPath.Substring(strPath.Length - 3, 2) + "\\";
+            }
+            else
+            {
+                int _start = strPath.IndexOf("(") + 1;
+                int _end = strPath.IndexOf(")") + 1;
+                strPath = strPath.Substring(_start, 2) + strPath.Substring(_end, strPath.Length - _end);
+            }
+            return strPath;
+        }
+        private static void AddDirectories(TreeNode tn)
+        {
+            tn.Nodes.Clear();
+            string strPath = tn.FullPath;
+            strPath = CorrectPath(strPath);
+            string[] dirList;
+            try
+            {
+                dirList = Directory.GetDirectories(strPath);
+            }
+            catch
+            {
+                return;
+            }
+            foreach (string dir in dirList)
+            {
+                string Name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                if (Name == "RECYCLER" || Name == "RECYCLED" || Name == "Recycled")
+                {
+                    tn.Nodes.Add(CreateTreeNode(Name, "Recycle"));
+                }
+                else
+                {
+                    tn.Nodes.Add(CreateTreeNode(Name, "FolderClose"));
+                }
+            }
+        }
+    }
+}
