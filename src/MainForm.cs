@@ -413,7 +413,7 @@ namespace MeldeBex
                     }
                     else
                     {
-                        string fullPath = string.Format("{0}{1}\\{2}\\", mImageDir, mCurrentAlbum.a_path, info.c_path);
+                        string fullPath = string.Format("{0}{1}{3}{2}{3}", mImageDir, mCurrentAlbum.a_path, info.c_path, Path.DirectorySeparatorChar);
                         if (Directory.Exists(fullPath))
                         {
                             switch (method)
@@ -514,7 +514,7 @@ namespace MeldeBex
             if (lvAlbum.SelectedItems.Count > 0)
             {
                 mod_album_item am = (mod_album_item)lvAlbum.SelectedItems[0].Tag;
-                string fullPath = string.Format("{0}{1}\\", mImageDir, am.a_path);
+                string fullPath = string.Format("{0}{1}{2}", mImageDir, am.a_path, Path.DirectorySeparatorChar);
                 if (Directory.Exists(fullPath))
                 {
                     Utils.OpenUrl(fullPath);
@@ -531,7 +531,7 @@ namespace MeldeBex
             if (lvAlbum.SelectedItems.Count > 0)
             {
                 mod_album_item am = (mod_album_item)lvAlbum.SelectedItems[0].Tag;
-                string fullPath = string.Format("{0}{1}\\", mImageDir, am.a_path);
+                string fullPath = string.Format("{0}{1}{2}", mImageDir, am.a_path, Path.DirectorySeparatorChar);
                 if (Directory.Exists(fullPath))
                 {
                     tcMain.SelectedTab = tabTool;
@@ -1070,9 +1070,9 @@ namespace MeldeBex
             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
             {
                 mImageDir = folderBrowserDialog1.SelectedPath;
-                if (!mImageDir.EndsWith("\\"))
+                if (!mImageDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    mImageDir += "\\";
+                    mImageDir += Path.DirectorySeparatorChar;
                 }
 
                 txtImageDir.Text = mImageDir;
@@ -1118,7 +1118,7 @@ namespace MeldeBex
                     if (lvi.Checked)
                     {
                         mod_category_item info = (mod_category_item)lvi.Tag;
-                        string fullPath = string.Format("{0}{1}\\{2}", mImageDir, mCurrentAlbum.a_path, Utils.CorrectPath(info.c_title));
+                        string fullPath = string.Format("{0}{1}{3}{2}", mImageDir, mCurrentAlbum.a_path, Utils.CorrectPath(info.c_title), Path.DirectorySeparatorChar);
                         if (Directory.Exists(fullPath))
                         {
                             if (Utils.MessageBox_Confirm(UIText.Text("Info_CategoryReload")) == DialogResult.No)
@@ -1355,7 +1355,7 @@ namespace MeldeBex
             {
                 List<mod_photo_item> photos = new List<mod_photo_item>();
                 mod_category_item info = (mod_category_item)lvPicture.Tag;
-                string fullPath = string.Format("{0}{1}\\{2}", mImageDir, mCurrentAlbum.a_path, Utils.CorrectPath(info.c_title));
+                string fullPath = string.Format("{0}{1}{3}{2}", mImageDir, mCurrentAlbum.a_path, Utils.CorrectPath(info.c_title), Path.DirectorySeparatorChar);
 
                 foreach (ListViewItem lvip in lvPicture.Items)
                 {
@@ -1365,7 +1365,7 @@ namespace MeldeBex
                         pi.a_id = mCurrentAlbum.a_id;
                         pi.c_id = info.c_id;
                         pi.c_title = info.c_title;
-                        pi.p_filename = string.Format("{0}\\{1}{2}", fullPath, Utils.CorrectPath(pi.p_title), pi.p_photo.Substring(pi.p_photo.LastIndexOf('.')));
+                        pi.p_filename = string.Format("{0}{3}{1}{2}", fullPath, Utils.CorrectPath(pi.p_title), pi.p_photo.Substring(pi.p_photo.LastIndexOf('.')), Path.DirectorySeparatorChar);
                         pi.p_photo = pi.p_photo.Replace("square.jpg", "big.jpg");
 
                         photos.Add(pi);
@@ -1807,9 +1807,9 @@ namespace MeldeBex
 
                     if (workingPath != string.Empty)
                     {
-                        if (!workingPath.EndsWith("\\"))
+                        if (!workingPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                         {
-                            workingPath += "\\";
+                            workingPath += Path.DirectorySeparatorChar;
                         }
 
                         if (Helper_ImageTool.InitWorking(workingPath))

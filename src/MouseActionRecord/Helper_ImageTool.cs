@@ -199,8 +199,8 @@ namespace MeldeBex
         // 计算工作过程中需要使用的路径信息
         public static bool InitWorking(string path)
         {
-            if (!mSetting.OutputDir.EndsWith("\\"))
-                mSetting.OutputDir += "\\";
+            if (!mSetting.OutputDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                mSetting.OutputDir += Path.DirectorySeparatorChar;
             mRootPath = path;           // 根路径为对话框选择的路径
             string path2 = mSetting.OutputDir;           // 根输出路径
             Utils.ForceDirectories(path2);       // 确保目录路径是存在的
@@ -262,8 +262,8 @@ namespace MeldeBex
         /// <returns></returns>
         public static bool PrepareWorking(string path)
         {
-            if (!path.EndsWith("\\"))
-                path += "\\";
+            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                path += Path.DirectorySeparatorChar;
             mWorkingList.Add(path);
 
             if (mSetting.WorkMode != WorkMode.WM_Rename)
@@ -324,7 +324,7 @@ namespace MeldeBex
                     for (int j = 0; j < filenames.Length; j++)
                     {
                         string filename = filenames[j];
-                        string fn = filename.Substring(filename.LastIndexOf("\\") + 1);
+                        string fn = Path.GetFileName(filename);
                         if (mSetting.WorkMode != WorkMode.WM_Rename)
                         {
                             HandleOnePic(path, mOutputList[i], fn, idx);
@@ -356,7 +356,7 @@ namespace MeldeBex
 
         private static string getLastDirName(string path)
         {
-            string[] sl = path.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] sl = path.Split(new char[] { Path.DirectorySeparatorChar }, StringSplitOptions.RemoveEmptyEntries);
             return sl[sl.Length - 1];
         }
 

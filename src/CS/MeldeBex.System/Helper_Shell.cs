@@ -19,7 +19,7 @@ namespace MeldeBex
                 if (Directory.Exists(value))
                 {
                     DirectoryInfo Dir = new DirectoryInfo(value);
-                    string tempDrive = string.Format("({0})", Dir.Root.Name.Substring(0, 2).ToUpper());
+                    string tempDrive = string.Format("({0})", Dir.Root.Name.TrimEnd('\\').ToUpper());
                     bool DiskFound = false;
                     TreeNode tn = tv.Nodes[0];
                     tn.Expand();
@@ -34,8 +34,8 @@ namespace MeldeBex
                     }
                     if (DiskFound)
                     {
-                        string[] DirLines = value.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
-                        for (int i = 1; i < DirLines.Length; i++)
+                        string[] DirLines = value.Substring(Dir.Root.Name.Length).Split(new char[] { Path.DirectorySeparatorChar }, StringSplitOptions.RemoveEmptyEntries);
+                        for (int i = 0; i < DirLines.Length; i++)
                         {
                             tn.Expand();
                             DiskFound = false;
@@ -66,6 +66,9 @@ namespace MeldeBex
             tv.AfterExpand += new TreeViewEventHandler(tv_AfterExpand);
             tv.AfterCollapse += new TreeViewEventHandler(tv_AfterCollapse);
             tv.AfterSelect += new TreeViewEventHandler(tv_AfterSelect);
+            tv.PathSeparator = Path.DirectorySeparatorChar.ToString();
+            for (int i = 0; i < tv.ImageList.Images.Count; i++)
+                tv.ImageList.Images.SetKeyName(i, Path.GetFileNameWithoutExtension(tv.ImageList.Images.Keys[i]));
             //
             GetDrive(tv);
         }
@@ -170,7 +173,7 @@ namespace MeldeBex
                             imgIndex = "DriveNetwork";
                             break;
                     }
-                    tmpStr = tmpStr == string.Empty ? string.Format("{0} {1}", Drive.VolumeLabel, Drive.Name) : string.Format("{0} ({1})", tmpStr, Drive.Name.ToUpper().Substring(0, 2));
+                    tmpStr = tmpStr == string.Empty ? string.Format("{0} {1}", Drive.VolumeLabel, Drive.Name) : string.Format("{0} ({1})", tmpStr, Drive.Name.ToUpper().TrimEnd('\\'));
                     if (imgIndex == string.Empty)
                         imgIndex = "DriveUnknown";
                     TreeNode newNODE = CreateTreeNode(tmpStr, imgIndex);
@@ -201,7 +204,8 @@ namespace MeldeBex
             {
                 int _start = strPath.IndexOf("(") + 1;
                 int _end = strPath.IndexOf(")") + 1;
-                strPath = strPath.Substring(_start, 2) + strPath.Substring(_end, strPath.Length - _end);
+                string drive = strPath.Substring(_start, _end - 1 - _start).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                strPath = Path.Combine(drive, strPath.Substring(_end).TrimStart(Path.DirectorySeparatorChar));
             }
             return strPath;
         }
@@ -221,7 +225,7 @@ namespace MeldeBex
             }
             foreach (string dir in dirList)
             {
-                string Name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                string Name = Path.GetFileName(dir);
                 if (Name == "RECYCLER" || Name == "RECYCLED" || Name == "Recycled")
                 {
                     tn.Nodes.Add(CreateTreeNode(Name, "Recycle"));

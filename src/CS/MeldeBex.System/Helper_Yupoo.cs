@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.ComponentModel;
-using AF.Net;
+using System.IO;
 using DORNEVAN.Utility;
 
 namespace MeldeBex
@@ -17,6 +17,7 @@ namespace MeldeBex
         //
         protected string CategoryUrl;//判断是否VIP的模式
         public bool isVIP = true;//首先要判断是否VIP
+        private int photoCount = 0;//同一毫秒内取得的图片文件名不重复
         #endregion
 
         #region 构造方法
@@ -186,7 +187,7 @@ namespace MeldeBex
                 item.p_title = m.Groups[1].Value.Trim();
                 item.p_url = m.Groups[5].Value.Trim();
                 item.p_photo = m.Groups[7].Value.Trim();
-                item.p_desc = m.Groups[11].Value.Trim();
+                item.p_desc = m.Groups[10].Value.Trim();
                 item.p_date = SystemUtility.StrToDateTime(m.Groups[14].Value);
             }
             else
@@ -197,8 +198,8 @@ namespace MeldeBex
                 item.p_desc = m.Groups[8].Value.Trim();
                 item.p_date = SystemUtility.StrToDateTime(m.Groups[12].Value);
             }
-            item.p_filename = string.Format(@"{0}{1}\{2}{3}", Album.a_path, Category.c_path,
-               item.p_date.ToString("yyyyMMdd") + DateTime.Now.ToString("HHmmssfff"), item.p_photo.Substring(item.p_photo.LastIndexOf(".")));
+            item.p_filename = string.Format("{0}{4}{1}{4}{2}{3}", Album.a_path, Category.c_path,
+               item.p_date.ToString("yyyyMMdd") + DateTime.Now.ToString("HHmmssfff") + (photoCount++).ToString("d3"), item.p_photo.Substring(item.p_photo.LastIndexOf(".")), Path.DirectorySeparatorChar);
             //
             return item;
         }
