@@ -1901,11 +1901,7 @@ namespace MeldeBex
         /// </summary>
         private void NavigateToRalvebex()
         {
-            Process process = new Process();
-            process.StartInfo = new ProcessStartInfo();
-
-            process.StartInfo.FileName = UIText.Text("Url_Homepage");
-            process.Start();
+            Utils.OpenUrl(UIText.Text("Url_Homepage"));
         }
     }
 }

@@ -19,6 +19,8 @@ namespace MeldeBex.Tests
         public static readonly string Root = Path.Combine(Path.GetTempPath(), "meldebex-tests-" + Guid.NewGuid().ToString("N"));
         public static readonly string SiteRoot = Path.Combine(Root, "site");
         public static readonly YupooSite.Server Site;
+        /// <summary>What the program handed to the desktop (a stand-in xdg-open, first on PATH, writes it here).</summary>
+        public static readonly string OpenedLog = Path.Combine(Root, "opened.log");
 
         static TestEnv()
         {
@@ -34,6 +36,12 @@ namespace MeldeBex.Tests
             MakePicture(Path.Combine(SiteRoot, "alice", "夏装", "b2.jpg"), 100, 200);
             MakePicture(Path.Combine(SiteRoot, "alice", "秋装", "c1.jpg"), 150, 150);
             MakePicture(Path.Combine(SiteRoot, "bob", "冬装", "d1.jpg"), 120, 90);
+            MakePicture(Path.Combine(SiteRoot, "carol", "相册", "e1.jpg"), 90, 60);
+            string bin = Path.Combine(Root, "bin");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + OpenedLog + "'\n");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("chmod", "+x " + Path.Combine(bin, "xdg-open")) { UseShellExecute = false }).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             Site = new YupooSite.Server(SiteRoot, 0);
             Site.Start();
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Site.Port);
@@ -41,6 +49,17 @@ namespace MeldeBex.Tests
 
         public static void Init()
         {
+        }
+
+        /// <summary>Whether the program handed this address to the desktop (waits a little for xdg-open).</summary>
+        public static bool WasOpened(string address)
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                if (File.Exists(OpenedLog) && Array.IndexOf(File.ReadAllLines(OpenedLog), address) >= 0) return true;
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
         }
 
         public static void MakePicture(string file, int w, int h, ImageFormat format = null)

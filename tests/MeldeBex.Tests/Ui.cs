@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -13,19 +14,36 @@ namespace MeldeBex.Tests
     public sealed class Ui : IDisposable
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-        private readonly Thread thread;
+        // Mono's WinForms marshals BackgroundWorker events to the first thread that ran a form:
+        // every session runs on that one thread, one after the other, as Program runs it.
+        private static readonly BlockingCollection<Action> sessions = new BlockingCollection<Action>();
+        private readonly ManualResetEventSlim ended = new ManualResetEventSlim();
         public MainForm Form;
         public Exception Error;
+
+        static Ui()
+        {
+            Thread thread = new Thread(() =>
+            {
+                Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+                foreach (Action session in sessions.GetConsumingEnumerable())
+                {
+                    session();
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+        }
 
         public Ui()
         {
             TestEnv.Init();
             ManualResetEventSlim ready = new ManualResetEventSlim();
-            thread = new Thread(() =>
+            sessions.Add(() =>
             {
                 try
                 {
-                    Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
                     Form = new MainForm();
                     Form.Shown += (s, e) => ready.Set();
                     Application.Run(Form);
@@ -35,10 +53,8 @@ namespace MeldeBex.Tests
                     Error = e;
                 }
                 ready.Set();
+                ended.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
             ready.Wait(TimeSpan.FromSeconds(60));
         }
 
@@ -59,10 +75,17 @@ namespace MeldeBex.Tests
         }
 
         /// <summary>Runs one of the form's event handlers without waiting (it may show a message box).</summary>
-        public void Click(string handler, object sender = null)
+        public void Click(string handler, object sender = null, EventArgs e = null)
         {
             MethodInfo m = typeof(MainForm).GetMethod(handler, Any);
-            Form.BeginInvoke(new Action(() => m.Invoke(Form, new object[] { sender ?? Form, EventArgs.Empty })));
+            Form.BeginInvoke(new Action(() => m.Invoke(Form, new object[] { sender ?? Form, e ?? EventArgs.Empty })));
+        }
+
+        /// <summary>Runs one of the form's event handlers and waits for it.</summary>
+        public void Run(string handler, object sender = null, EventArgs e = null)
+        {
+            MethodInfo m = typeof(MainForm).GetMethod(handler, Any);
+            Call(() => { m.Invoke(Form, new object[] { sender ?? Form, e ?? EventArgs.Empty }); });
         }
 
         /// <summary>Waits for the next message box, answers it and returns its text.</summary>
@@ -97,12 +120,12 @@ namespace MeldeBex.Tests
 
         public void Dispose()
         {
-            if (Error == null && thread.IsAlive)
+            if (!ended.IsSet)
             {
                 Form.BeginInvoke(new Action(Form.Close));
                 Answer(DialogResult.Yes);
             }
-            thread.Join(TimeSpan.FromSeconds(30));
+            ended.Wait(TimeSpan.FromSeconds(30));
         }
     }
 }

@@ -88,11 +88,18 @@ namespace MeldeBex
 
         #region 界面
         /// <summary>
-        /// 用系统默认程序打开网址或目录
+        /// 用系统默认程序打开网址或目录(Mono下由xdg-open打开)
         /// </summary>
         public static void OpenUrl(string url)
         {
-            Process.Start(url);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
+            }
+            else
+            {
+                Process.Start(url);
+            }
         }
 
         public static void MessageBox_Info(string msg)
