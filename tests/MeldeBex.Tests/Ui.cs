@@ -68,6 +68,12 @@ namespace MeldeBex.Tests
             Form.Invoke(a);
         }
 
+        /// <summary>Runs on the UI thread without waiting (it may show a message box).</summary>
+        public void Post(Action a)
+        {
+            Form.BeginInvoke(a);
+        }
+
         /// <summary>A control or field of the form.</summary>
         public T Get<T>(string name)
         {
