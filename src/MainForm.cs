@@ -1467,7 +1467,7 @@ namespace MeldeBex
             SizeF imgSize = new SizeF(picToolWatermarkPreview.Image.Width, picToolWatermarkPreview.Image.Height);
 
             //产生一个图
-            Image bm = new Bitmap(picToolWatermarkPreview.Width, picToolWatermarkPreview.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            Image bm = new Bitmap(picToolWatermarkPreview.Width, picToolWatermarkPreview.Height);
             //透明度
             float alpah = 1F - (float)((float)numToolWatermarkUseImageTransparent.Value / (float)100);
             using (Graphics g = Graphics.FromImage(bm))
@@ -1507,7 +1507,7 @@ namespace MeldeBex
                 }
             }
 
-            Image newImage = new Bitmap(picToolWatermarkPreview.Width, picToolWatermarkPreview.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            Image newImage = new Bitmap(picToolWatermarkPreview.Width, picToolWatermarkPreview.Height);
             using (Graphics g = Graphics.FromImage(newImage))
             {
                 System.Drawing.Drawing2D.HatchBrush hatchBrush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Cross, Color.Silver, Color.White);
@@ -1546,7 +1546,7 @@ namespace MeldeBex
 
         private void InitTool()
         {
-            Image bm = new Bitmap(picToolWatermarkPreview.Width, picToolWatermarkPreview.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            Image bm = new Bitmap(picToolWatermarkPreview.Width, picToolWatermarkPreview.Height);
             using (Graphics g = Graphics.FromImage(bm))
             {
                 System.Drawing.Drawing2D.HatchBrush hatchBrush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Cross, Color.Silver, Color.White);

@@ -502,7 +502,7 @@ namespace MeldeBex
                     {
                         Point margin = new Point(mSetting.WaterMarkPositionX, mSetting.WaterMarkPositionY);
                         SizeF sz = new SizeF(newBmp.Width, newBmp.Height);
-                        Image srcImage = new Bitmap(newBmp.Width, newBmp.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                        Image srcImage = new Bitmap(newBmp.Width, newBmp.Height);
                         float alpha = 1.0f - (float)mSetting.WaterMarkUseImageOpacity / 100;
                         Graphics g2 = Graphics.FromImage(srcImage);
                         try
