@@ -55,7 +55,7 @@ namespace MeldeBex.Tests
                 ready.Set();
                 ended.Set();
             });
-            ready.Wait(TimeSpan.FromSeconds(60));
+            if (!ready.Wait(TimeSpan.FromSeconds(60))) throw new TimeoutException("the program did not start");
         }
 
         public T Call<T>(Func<T> f)
@@ -94,21 +94,23 @@ namespace MeldeBex.Tests
             Call(() => { m.Invoke(Form, new object[] { sender ?? Form, e ?? EventArgs.Empty }); });
         }
 
-        /// <summary>Waits for the next message box, answers it and returns its text.</summary>
+        /// <summary>Waits for the next message box, answers it and returns its text once it has closed.</summary>
         public string Answer(DialogResult result)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
             while (DateTime.Now < end)
             {
-                string text = Call(() =>
+                Form box = Call(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible));
+                if (box != null)
                 {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                    if (box == null) return null;
-                    string msg = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
-                    box.GetType().GetMethod(result == DialogResult.OK ? "OkClick" : result + "Click", Any).Invoke(box, new object[] { box, EventArgs.Empty });
+                    string msg = Call(() =>
+                    {
+                        box.GetType().GetMethod(result == DialogResult.OK ? "OkClick" : result + "Click", Any).Invoke(box, new object[] { box, EventArgs.Empty });
+                        return (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+                    });
+                    WaitFor(() => !box.Visible && !Application.OpenForms.Cast<Form>().Contains(box));
                     return msg;
-                });
-                if (text != null) return text;
+                }
                 Thread.Sleep(100);
             }
             throw new TimeoutException("no message box");
