@@ -17,7 +17,7 @@ namespace MeldeBex.Tests
                 Assert.Equal(UIText.Text("Caption_Status"), ui.Call(() => ui.Get<ToolStripStatusLabel>("sbLog").Text));
                 Assert.Equal(new[] { "星河导航", "相册下载", "图片工具" }, ui.Call(() => ui.Get<TabControl>("tcMain").TabPages.Cast<TabPage>().Select(t => t.Text).ToArray()));
 
-                ui.Call(() => ui.Form.BeginInvoke(new System.Action(ui.Form.Close)));
+                ui.Post(ui.Form.Close);
                 Assert.Equal(UIText.Text("Info_Exit"), ui.Answer(DialogResult.No));
                 Assert.True(ui.Call(() => ui.Form.Visible));
             }

@@ -98,17 +98,15 @@ namespace MeldeBex.Tests
         public string Answer(DialogResult result)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
-            while (DateTime.Now < end)
+            while (DateTime.Now < end && !ended.IsSet)
             {
                 Form box = Call(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible));
                 if (box != null)
                 {
-                    string msg = Call(() =>
-                    {
-                        box.GetType().GetMethod(result == DialogResult.OK ? "OkClick" : result + "Click", Any).Invoke(box, new object[] { box, EventArgs.Empty });
-                        return (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
-                    });
-                    WaitFor(() => !box.Visible && !Application.OpenForms.Cast<Form>().Contains(box));
+                    string msg = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+                    MethodInfo click = box.GetType().GetMethod(result == DialogResult.OK ? "OkClick" : result + "Click", Any);
+                    Post(() => click.Invoke(box, new object[] { box, EventArgs.Empty }));
+                    while (box.Visible && !ended.IsSet) Thread.Sleep(50);
                     return msg;
                 }
                 Thread.Sleep(100);
@@ -130,10 +128,10 @@ namespace MeldeBex.Tests
         {
             if (!ended.IsSet)
             {
-                Form.BeginInvoke(new Action(Form.Close));
+                Post(Form.Close);
                 Answer(DialogResult.Yes);
             }
-            ended.Wait(TimeSpan.FromSeconds(30));
+            if (!ended.Wait(TimeSpan.FromSeconds(30))) throw new TimeoutException("the program did not close");
         }
     }
 }
