@@ -151,7 +151,6 @@ namespace MeldeBex
         private static object ToPropertyValue(object v, Type t)
         {
             if (t == typeof(int)) return DBDataRetriever.getFieldValue(v, 0);
-            if (t == typeof(double)) return DBDataRetriever.getFieldValue(v, 0.0);
             if (t == typeof(DateTime)) return DBDataRetriever.getFieldValue(v, DateTime.MinValue);
             return DBDataRetriever.getFieldValue(v, string.Empty);
         }
