@@ -47,23 +47,24 @@ namespace DORNEVAN.Utility
             {
                 if (string.IsNullOrEmpty(WebSiteUtility._applicationPath))
                 {
-                    WebSiteUtility._applicationPath = ConfigurationManager.AppSettings["ApplicationPath"];
-                    if (string.IsNullOrEmpty(WebSiteUtility._applicationPath)
-                        || "/".Equals(WebSiteUtility._applicationPath))//配置的使用跟目录所以相当于未配置
+                    string applicationPath = ConfigurationManager.AppSettings["ApplicationPath"];
+                    if (string.IsNullOrEmpty(applicationPath)
+                        || "/".Equals(applicationPath))//配置的使用跟目录所以相当于未配置
                     {
-                        WebSiteUtility._applicationPath = "/";
+                        applicationPath = "/";
                     }
                     else
                     {
-                        if (!WebSiteUtility._applicationPath.StartsWith("/"))
+                        if (!applicationPath.StartsWith("/"))
                         {
-                            WebSiteUtility._applicationPath = "/" + WebSiteUtility._applicationPath;
+                            applicationPath = "/" + applicationPath;
                         }
-                        if (!WebSiteUtility._applicationPath.EndsWith("/"))
+                        if (!applicationPath.EndsWith("/"))
                         {
-                            WebSiteUtility._applicationPath += "/";
+                            applicationPath += "/";
                         }
                     }
+                    WebSiteUtility._applicationPath = applicationPath;
                 }
                 return WebSiteUtility._applicationPath;
             }
@@ -76,13 +77,14 @@ namespace DORNEVAN.Utility
         {
             get
             {
-                WebSiteUtility._mainURL = "http://" + HttpContext.Current.Request.ServerVariables["SERVER_NAME"] + WebSiteUtility.sApplicationPath;
+                string mainURL = "http://" + HttpContext.Current.Request.ServerVariables["SERVER_NAME"] + WebSiteUtility.sApplicationPath;
 
-                if (!WebSiteUtility._mainURL.EndsWith("/"))
+                if (!mainURL.EndsWith("/"))
                 {
-                    WebSiteUtility._mainURL += "/";
+                    mainURL += "/";
                 }
-                return WebSiteUtility._mainURL;
+                WebSiteUtility._mainURL = mainURL;
+                return mainURL;
             }
         }
 
@@ -275,6 +277,7 @@ namespace DORNEVAN.Utility
             else
             {
                 HttpContext.Current.Response.Cookies.Remove(key);
+                HttpContext.Current.Response.Cookies[key].Expires = DateTime.Now.AddDays(-1);   // 让浏览器删除该Cookie
             }
         }
         public static void setCookie(string key, string v)
@@ -286,6 +289,7 @@ namespace DORNEVAN.Utility
             else
             {
                 HttpContext.Current.Response.Cookies.Remove(key);
+                HttpContext.Current.Response.Cookies[key].Expires = DateTime.Now.AddDays(-1);   // 让浏览器删除该Cookie
             }
         }
         public static string getCookie(string key)
@@ -431,6 +435,8 @@ namespace DORNEVAN.Utility
             }
             catch
             {
+                img.Dispose();
+                newImg.Dispose();
                 return false;
             }
 
@@ -484,7 +490,7 @@ namespace DORNEVAN.Utility
         /// <param name="csm"></param>
         public static void ShowMessage(string msg, ClientScriptManager csm)
         {
-            string script = "alert('" + msg + "');";
+            string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
             string scriptKey = "alert";
             bool flag = !csm.IsStartupScriptRegistered(scriptKey);
             csm.RegisterStartupScript(scriptKey.GetType(), scriptKey, script, flag);
@@ -499,11 +505,11 @@ namespace DORNEVAN.Utility
             {
                 if (string.IsNullOrEmpty(redir))
                 {
-                    HttpContext.Current.Response.Write(string.Format("<script>alert('{0}');history.go(-1);</script>", msg, redir));
+                    HttpContext.Current.Response.Write(string.Format("<script>alert('{0}');history.go(-1);</script>", HttpUtility.JavaScriptStringEncode(msg), redir));
                 }
                 else
                 {
-                    HttpContext.Current.Response.Write(string.Format("<script>alert('{0}');location.href='{1}';</script>", msg, redir));
+                    HttpContext.Current.Response.Write(string.Format("<script>alert('{0}');location.href='{1}';</script>", HttpUtility.JavaScriptStringEncode(msg), HttpUtility.JavaScriptStringEncode(redir)));
                 }
             }
         }
@@ -515,7 +521,7 @@ namespace DORNEVAN.Utility
             }
             else
             {
-                HttpContext.Current.Response.Write(string.Format("<script>location.href='{0}';</script>", redir));
+                HttpContext.Current.Response.Write(string.Format("<script>location.href='{0}';</script>", HttpUtility.JavaScriptStringEncode(redir)));
             }
         }
 
@@ -560,10 +566,14 @@ namespace DORNEVAN.Utility
                 {
                     myHWR.CookieContainer = cc;
                 }
+                if (zipped)
+                {
+                    myHWR.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+                }
                 StreamReader myReader = new StreamReader(myHWR.GetResponse().GetResponseStream(), encode);
                 responseText = myReader.ReadToEnd();
                 myReader.Dispose();
-                return !zipped || responseText == string.Empty;
+                return true;
             }
             catch
             {

@@ -32,7 +32,7 @@ namespace DORNEVAN.Utility
         #region 根据节点取得值
         public static string getFieldValue(XmlNode node, string name, string def)
         {
-            return node == null || node[name] == null ? def : node[name].InnerText;
+            return node == null || node[name] == null ? def : XMLUtility.DecodeCData(node[name].InnerText);
         }
         public static int getFieldValue(XmlNode node, string name, int def)
         {
