@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using AF;
 using DORNEVAN.DBHelper;
+using DORNEVAN.Utility;
 
 namespace MeldeBex
 {
@@ -162,8 +163,12 @@ namespace MeldeBex
             {
                 sort = one.Schema_KeyField;
             }
+            if (string.IsNullOrEmpty(fields))
+            {
+                fields = "*";
+            }
             return DataProvider.DBConn.cmdExecutePagerReader(one.Schema_TableName, fields, one.Schema_KeyField,
-                    sort, pSize, pIndex, (DBHelperEnums.DBOrderDirection)(sortdir),query,out iCount);
+                    sort, pSize, pIndex, sortdir == 0 ? DBHelperEnums.DBOrderDirection.odDESC : DBHelperEnums.DBOrderDirection.odASC, query, out iCount);
         }
 
         #endregion
@@ -233,17 +238,14 @@ namespace MeldeBex
 
             string sql = string.Format("INSERT INTO [{0}]({1}) VALUES({2})", one.Schema_TableName, fldsList, statment);
 
+            if (!bAddId)
+            {
+                //自增段在插入的同一连接上取得，不会取到其他连接同时插入的记录
+                return DataProvider.DBConn.cmdExecuteInsert(sql, parmNames.ToArray(), parmValues.ToArray());
+            }
             if (DataProvider.DBConn.cmdExecuteNonQuery(sql, parmNames.ToArray(), parmValues.ToArray()) > 0)
             {
-                if (bAddId)
-                {
-                    return one.GetValue(one.Schema_KeyField, 0);
-                }
-                else
-                {
-                    sql = string.Format("SELECT MAX({1}) FROM [{0}]", one.Schema_TableName,one.Schema_KeyField);
-                    return DBDataRetriever.getFieldValue(DataProvider.DBConn.cmdExecuteScalar(sql), 0);
-                }
+                return one.GetValue(one.Schema_KeyField, 0);
             }
             else
             {
@@ -423,7 +425,10 @@ namespace MeldeBex
                 query = " AND " + query;
             }
             T one = (T)Activator.CreateInstance(typeof(T), new object());
-            return delEntity_kernel(one.CMD_DeleteOnes(IDs) + query);
+            string[] parmNames;
+            object[] parmValues;
+            string ids = IdParams(IDs, out parmNames, out parmValues);
+            return DataProvider.DBConn.cmdExecuteNonQuery(one.CMD_DeleteOnes(ids) + query, parmNames, parmValues);
         }
 
 
@@ -431,6 +436,23 @@ namespace MeldeBex
         private static int delEntity_kernel(string sql)
         {
             return DataProvider.DBConn.cmdExecuteNonQuery(sql);
+        }
+
+        /// <summary>
+        /// 逗号分隔的ID列表转为参数
+        /// </summary>
+        /// <returns>IN子句中的参数名列表</returns>
+        private static string IdParams(string IDs, out string[] parmNames, out object[] parmValues)
+        {
+            string[] ids = SystemUtility.SplitString(IDs, ",");
+            parmNames = new string[ids.Length];
+            parmValues = new object[ids.Length];
+            for (int i = 0; i < ids.Length; i++)
+            {
+                parmNames[i] = "@id" + i;
+                parmValues[i] = SystemUtility.StrToInt(ids[i].Trim(), 0);
+            }
+            return string.Join(",", parmNames);
         }
         #endregion
 
@@ -455,7 +477,10 @@ namespace MeldeBex
                 return 0;
             }
             T one = (T)Activator.CreateInstance(typeof(T), new object());
-            return DataProvider.DBConn.cmdExecuteNonQuery(string.Format("UPDATE {0} SET {2}={4} WHERE {1} IN ({3})", one.Schema_TableName, one.Schema_KeyField, stateField, IDs, stateValue));
+            string[] parmNames;
+            object[] parmValues;
+            string ids = IdParams(IDs, out parmNames, out parmValues);
+            return DataProvider.DBConn.cmdExecuteNonQuery(string.Format("UPDATE {0} SET {2}={4} WHERE {1} IN ({3})", one.Schema_TableName, one.Schema_KeyField, stateField, ids, stateValue), parmNames, parmValues);
         }
 
         public static int StateIncrease(string stateField, int id)

@@ -147,6 +147,7 @@ namespace DORNEVAN.DBHelper
 		{
 			string sOrder, orderString;
 
+			if (string.IsNullOrEmpty(orderField)) orderField = keyField;	// 未指定排序字段时按关键字段排序
 			if (orderType == DBHelperEnums.DBOrderDirection.odDESC)
 			{
 				sOrder = "<(SELECT MIN";
@@ -269,6 +270,7 @@ namespace DORNEVAN.DBHelper
 			}
 
 			if (primeKey != string.Empty) sql.AppendFormat("CONSTRAINT [{0}] PRIMARY KEY([{0}])", primeKey);
+			else sql.Length--;	// 去掉最后一个字段后的逗号
 			sql.Append(')');
 			return this.cmdExecuteNonQuery(sql.ToString());
 		}

@@ -273,11 +273,11 @@ namespace DORNEVAN.DBHelper
 			switch (field.FieldType)
 			{
 				case DBHelperEnums.DBDataType.dtInt:
-					return string.Format("ALTER TABLE [{0}] ALTER COLUMN [{1}] [int] DEFAULT 0", tblName, field.FieldTitle);
+					return string.Format("ALTER TABLE [{0}] ALTER COLUMN [{1}] [int]", tblName, field.FieldTitle);
 				case DBHelperEnums.DBDataType.dtDouble:
-					return string.Format("ALTER TABLE [{0}] ALTER COLUMN [{1}] [float] DEFAULT 0", tblName, field.FieldTitle);
+					return string.Format("ALTER TABLE [{0}] ALTER COLUMN [{1}] [float]", tblName, field.FieldTitle);
 				case DBHelperEnums.DBDataType.dtDateTime:
-					return string.Format("ALTER TABLE [{0}] ALTER COLUMN [{1}] [datetime] DEFAULT GETDATE()", tblName, field.FieldTitle);
+					return string.Format("ALTER TABLE [{0}] ALTER COLUMN [{1}] [datetime]", tblName, field.FieldTitle);
 				case DBHelperEnums.DBDataType.dtString:
 					return string.Format("ALTER TABLE [{0}] ALTER COLUMN [{1}] [nvarchar]({2})", tblName, field.FieldTitle, field.FieldSize);
 				case DBHelperEnums.DBDataType.dtMemo:

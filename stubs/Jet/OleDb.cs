@@ -2,8 +2,8 @@
 // System.Data.OleDb, whose classes are empty shells under Mono. Compiled into the
 // program off Windows only (src/MeldeBex.csproj). It hands every command on to SQLite
 // (Microsoft.Data.Sqlite) on the file named by the connection string's Data Source,
-// translating only the Jet that the program sends: SELECT TOP n, and the
-// CREATE TABLE that OleDbHelper.cmdCreateTable writes.
+// translating only the Jet that the program sends: SELECT TOP n, SELECT @@IDENTITY, and
+// the CREATE TABLE that OleDbHelper.cmdCreateTable writes.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -45,11 +45,12 @@ namespace System.Data.OleDb
             set { base.CommandText = Translate(value); }
         }
 
-        /// <summary>Jet to SQLite: SELECT TOP n (one level) and OleDbHelper's CREATE TABLE.</summary>
+        /// <summary>Jet to SQLite: SELECT TOP n (one level), SELECT @@IDENTITY and OleDbHelper's CREATE TABLE.</summary>
         internal static string Translate(string sql)
         {
             if (sql == null) return sql;
             sql = Regex.Replace(sql, @"^\s*SELECT\s+TOP\s+(\d+)\s+(.*)$", "SELECT $2 LIMIT $1", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            sql = Regex.Replace(sql, @"^\s*SELECT\s+@@IDENTITY\s*$", "SELECT last_insert_rowid()", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"autoincrement\(1,1\) not null", "integer primary key autoincrement", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @",\s*CONSTRAINT\s+\[[^\]]+\]\s+PRIMARY\s+KEY\s*\(\[[^\]]+\]\)", string.Empty, RegexOptions.IgnoreCase);
             return Regex.Replace(sql, @"default NOW\(\)", "default CURRENT_TIMESTAMP", RegexOptions.IgnoreCase);

@@ -97,6 +97,31 @@ namespace MeldeBex.Tests
         }
 
         [Fact]
+        public void TablesWithoutAKeyAreCreatedAndPagesFollowTheKeyAndDirection()
+        {
+            AF.DataProvider.DBConn.cmdCreateTable("nokey", new[] { new DORNEVAN.DBHelper.DBDataField(DORNEVAN.DBHelper.DBHelperEnums.DBDataType.dtInt, "n") });
+            Assert.True(AF.DataProvider.DBConn.isExistsTable("nokey"));
+
+            int[] ids = { AddAlbum("page-1").a_id, AddAlbum("page-2").a_id, AddAlbum("page-3").a_id };
+            int count;
+            System.Data.Common.DbDataReader dr = AF.DataProvider.DBConn.cmdExecutePagerReader("album", "*", "a_id", string.Empty, 2, 1,
+                DORNEVAN.DBHelper.DBHelperEnums.DBOrderDirection.odASC, "a_title LIKE 'page-%'", out count);
+            Assert.Equal(new[] { ids[0], ids[1] }, BaseDAL<mod_album_item>.fillList(dr).Select(a => a.a_id));
+            Assert.Equal(3, count);
+            Assert.Equal(new[] { ids[2], ids[1] }, BaseDAL<mod_album_item>.getPageList(1, 2, string.Empty, string.Empty, 0, "a_title LIKE 'page-%'", out count).Select(a => a.a_id));
+        }
+
+        [Fact]
+        public void IdListsSetAndDeleteOnlyTheirRows()
+        {
+            int[] ids = { AddAlbum("ids-1").a_id, AddAlbum("ids-2").a_id, AddAlbum("ids-3").a_id };
+            Assert.Equal(2, BaseDAL<mod_album_item>.StateSet("a_tags", ids[0] + ", " + ids[2], 1));
+            Assert.Equal(new[] { "1", string.Empty, "1" }, ids.Select(id => new mod_album_item(id).a_tags));
+            Assert.Equal(2, BaseDAL<mod_album_item>.delOnes(ids[0] + "," + ids[1]));
+            Assert.Equal(new[] { 0, 0, ids[2] }, ids.Select(id => new mod_album_item(id).a_id));
+        }
+
+        [Fact]
         public void PhotoCountsAreGroupedByCategory()
         {
             mod_album_item album = AddAlbum("count");

@@ -567,6 +567,45 @@ namespace DORNEVAN.DBHelper
 			return rc;
 		}
 
+		/// <summary>
+		/// 执行插入语句，在同一连接上取得新记录的自增值
+		/// </summary>
+		/// <returns>新记录的自增值，失败返回0</returns>
+		public int cmdExecuteInsert(string sql, string[] paramName, object[] paramValue)
+		{
+			int rc = 0;
+
+			if (!PrepareParams(paramName, paramValue))
+			{
+				return rc;
+			}
+
+			DbConnection dbConn = null;
+			DbCommand cmd = null;
+
+			try
+			{
+				PrepareDbConnection(ref dbConn, ref cmd, sql, paramName, paramValue);
+				if (cmd.ExecuteNonQuery() > 0)
+				{
+					cmd.Parameters.Clear();
+					cmd.CommandText = "SELECT @@IDENTITY";
+					rc = DBDataRetriever.getFieldValue(cmd.ExecuteScalar(), 0);
+				}
+			}
+			catch (SystemException e)
+			{
+				HandleException(e, "cmdExecuteInsert(" + sql + ")");
+				rc = 0;
+			}
+			finally
+			{
+				CloseConnectionAndCommand(dbConn, cmd);
+			}
+
+			return rc;
+		}
+
 		public int cmdExecuteNonQuery(string sql)
 		{
 			return cmdExecuteNonQuery(sql, null, null);
