@@ -1530,7 +1530,8 @@ namespace MeldeBex
                 imageAttributes.SetColorMatrix(colorMatrix, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
                 //将ImageAttributes重新映射到指定的矩形坐标
 
-                imageAttributes.SetRemapTable(new System.Drawing.Imaging.ColorMap[] { new System.Drawing.Imaging.ColorMap() { OldColor = Color.FromArgb(0, 0, 0), NewColor = Color.FromArgb(0, 0, 0, 0) } }, System.Drawing.Imaging.ColorAdjustType.Bitmap);
+                if (cbToolWatermarkUseImage.Checked && cbToolWatermarkUseImageTransparent.Checked)
+                    imageAttributes.SetRemapTable(new System.Drawing.Imaging.ColorMap[] { new System.Drawing.Imaging.ColorMap() { OldColor = Color.FromArgb(0, 0, 0), NewColor = Color.FromArgb(0, 0, 0, 0) } }, System.Drawing.Imaging.ColorAdjustType.Bitmap);
                 //将最终图绘制到缩略图表上
                 g.DrawImage(bm, new Rectangle(0, 0, bm.Width, bm.Height), 0, 0, bm.Width, bm.Height, GraphicsUnit.Pixel, imageAttributes);
             }

@@ -213,6 +213,8 @@ namespace MeldeBex
 
             // 需要参照的数字都要大于0，否则不能设置修改大小模式
             mSetting.ResizeMode = ResizeMode.RM_NoChange;
+            mSetting.ResizeHeightValue = 0;
+            mSetting.ResizeWidthValue = 0;
             if (mSetting.Resize)
             {
                 path2 = mSetting.ResizeHeight;
@@ -347,6 +349,7 @@ namespace MeldeBex
             {
                 if (bmpWaterMark != null)
                     bmpWaterMark.Dispose();
+                bmpWaterMark = null;
                 mWorkingList.Clear();
                 mOutputList.Clear();
             }
@@ -389,7 +392,15 @@ namespace MeldeBex
                 }
                 if (mSetting.WorkMode == WorkMode.WM_Rename)
                 {
-                    File.Move(pathFrom + filename, pathFrom + fileTo);
+                    try
+                    {
+                        // 仅重命名，不改变文件格式，扩展名保持原样
+                        File.Move(pathFrom + filename, pathFrom + Path.GetFileNameWithoutExtension(fileTo) + ext);
+                    }
+                    catch (IOException)
+                    {
+                        // 目标文件已经存在，放弃对这张图片的处理
+                    }
                     return;
                 }
                 Image bmp;
@@ -555,7 +566,8 @@ namespace MeldeBex
                         colorMap.OldColor = System.Drawing.Color.FromArgb(0, 0, 0);
                         System.Drawing.Imaging.ColorMap[] colorMapArray = new System.Drawing.Imaging.ColorMap[1];
                         colorMapArray[0] = colorMap;
-                        imageAttributes.SetRemapTable(colorMapArray, ColorAdjustType.Bitmap);
+                        if (mSetting.WaterMarkUseImage && mSetting.WaterMarkUseImageTransparent)
+                            imageAttributes.SetRemapTable(colorMapArray, ColorAdjustType.Bitmap);
                         #endregion
 
                         g.DrawImage(srcImage, new Rectangle(0, 0, srcImage.Width, srcImage.Height), 0, 0,srcImage.Width, srcImage.Height, GraphicsUnit.Pixel, imageAttributes);

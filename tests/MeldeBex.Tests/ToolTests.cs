@@ -243,6 +243,7 @@ namespace MeldeBex.Tests
             Helper_ImageTool.mSetting.ResizeWidth = string.Empty;
             Helper_ImageTool.InitWorking(dir);
             Assert.Equal(Helper_ImageTool.ResizeMode.RM_ByPercent, Helper_ImageTool.mSetting.ResizeMode);
+            Assert.Equal(0, Helper_ImageTool.mSetting.ResizeWidthValue);
             Assert.Equal(50, Helper_ImageTool.mSetting.ResizeHeightValue);
             Helper_ImageTool.mSetting.ResizeHeight = "abc%";
             Helper_ImageTool.InitWorking(dir);
@@ -271,11 +272,33 @@ namespace MeldeBex.Tests
         {
             string dir = MakePictures();
             Work(dir, s => { s.WorkMode = Helper_ImageTool.WorkMode.WM_Rename; s.RenameExpr = "n#"; s.RenameOriginal = 5; });
-            Assert.Equal(new[] { "n5.jpg", "n6.jpg", "n7.jpg", "sub" + Sep + "q1.jpg" }, Files(dir).Select(f => f.Split(' ')[0]));
+            Assert.Equal(new[] { "n5", "n6", "n7", "sub" + Sep + "q1" }, Files(dir).Select(f => f.Substring(0, f.LastIndexOf('.'))).OrderBy(f => f));
+            Assert.Equal(new[] { ".bmp 400x300", ".gif 300x300", ".jpg 100x80", ".jpg 200x400" }, Files(dir).Select(f => f.Substring(f.LastIndexOf('.'))).OrderBy(f => f));
             Assert.Empty(Directory.GetFiles(dir + "-out", "*", SearchOption.AllDirectories));
 
             Work(dir, s => { s.HandleSubdir = true; s.RenameExpr = "ignored#"; });
             Assert.Equal(new[] { "n5.jpg", "n6.jpg", "n7.jpg", "sub" + Sep + "q1.jpg" }, Files(dir + "-out").Select(f => f.Split(' ')[0]));
+
+            // a name already taken leaves that picture as it is, and the rest are renamed
+            TestEnv.MakePicture(Path.Combine(dir, "p4.jpg"), 50, 50);
+            Work(dir, s => { s.WorkMode = Helper_ImageTool.WorkMode.WM_Rename; s.HandleSubdir = true; s.RenameExpr = "$"; });
+            Assert.Contains("sub" + Sep + "sub.jpg 100x80", Files(dir));
+            Assert.Equal(5, Files(dir).Length);
+        }
+
+        [Fact]
+        public void ABlackTextWatermarkStaysBlack()
+        {
+            string dir = MakePictures();
+            Work(dir, s => { s.WaterMark = true; s.WaterMarkText = "WWWW"; s.WaterMarkFontColorValue = Color.Black; s.WaterMarkPosition = Helper_ImageTool.WaterMarkPosition.MP_LeftTop; s.WaterMarkFont = new Font("宋体", 24); });
+            using (Bitmap bmp = new Bitmap(Path.Combine(dir + "-out", "p3.jpg")))
+            {
+                int dark = 0;
+                for (int y = 0; y < 40; y++)
+                    for (int x = 0; x < 120; x++)
+                        if (bmp.GetPixel(x, y).GetBrightness() < 0.1) dark++;
+                Assert.True(dark > 400, "dark pixels of the watermark: " + dark);
+            }
         }
 
         [Fact]

@@ -145,10 +145,12 @@ namespace MeldeBex
                 {
                     string tmpStr = string.Empty;
                     string imgIndex = string.Empty;
+                    string label = string.Empty;
                     int DriveLenght = 0;
                     try
                     {
-                        DriveLenght = Drive.VolumeLabel.Length;
+                        label = Drive.VolumeLabel;
+                        DriveLenght = label.Length;
                     }
                     catch
                     {
@@ -173,7 +175,7 @@ namespace MeldeBex
                             imgIndex = "DriveNetwork";
                             break;
                     }
-                    tmpStr = tmpStr == string.Empty ? string.Format("{0} {1}", Drive.VolumeLabel, Drive.Name) : string.Format("{0} ({1})", tmpStr, Drive.Name.ToUpper().TrimEnd('\\'));
+                    tmpStr = string.Format("{0} ({1})", tmpStr == string.Empty ? label : tmpStr, Drive.Name.ToUpper().TrimEnd('\\'));
                     if (imgIndex == string.Empty)
                         imgIndex = "DriveUnknown";
                     TreeNode newNODE = CreateTreeNode(tmpStr, imgIndex);
@@ -202,8 +204,9 @@ namespace MeldeBex
             }
             else
             {
-                int _start = strPath.IndexOf("(") + 1;
-                int _end = strPath.IndexOf(")") + 1;
+                // 盘符的右括号之后是路径分隔符或结尾（卷标中也可能有括号）
+                int _end = (strPath + Path.DirectorySeparatorChar).IndexOf(")" + Path.DirectorySeparatorChar) + 1;
+                int _start = strPath.LastIndexOf("(", _end - 1) + 1;
                 string drive = strPath.Substring(_start, _end - 1 - _start).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 strPath = Path.Combine(drive, strPath.Substring(_end).TrimStart(Path.DirectorySeparatorChar));
             }
