@@ -67,7 +67,7 @@ namespace MeldeBex
         /// </summary>
         private void bwad_DoWork(object sender, DoWorkEventArgs e)
         {
-            webNav.Navigate(UIText.Text("Url_Homepage"));
+            this.Invoke(new MethodInvoker(delegate { webNav.Navigate(UIText.Text("Url_Homepage")); }));
 
             MainForm mainForm = (MainForm)e.Argument;
 
@@ -748,8 +748,9 @@ namespace MeldeBex
                     bwUpdateCategory.ReportProgress((i + 1) * 100 / newc.Count, UIText.Text("Caption_UpdateLocalCategory"));
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                e.Result = ex.Message;
             }
 
             bwUpdateCategory.ReportProgress(0, string.Format(UIText.Text("Caption_EndCategory"), info.a_title));
@@ -760,7 +761,11 @@ namespace MeldeBex
             lvAlbum.Enabled = true;
             btnAlbumUpdate.Text = "更新分类";
 
-            if (Utils.MessageBox_Confirm(UIText.Text("Info_AlbumCategoryUpdateDone")) == DialogResult.Yes)
+            if (e.Result != null)
+            {
+                Utils.MessageBox_Error(e.Result.ToString());
+            }
+            else if (Utils.MessageBox_Confirm(UIText.Text("Info_AlbumCategoryUpdateDone")) == DialogResult.Yes)
             {
                 lvAlbum_DoubleClick(sender, e);
             }
@@ -801,8 +806,9 @@ namespace MeldeBex
                 }
                 bwDownload.ReportProgress(0, UIText.Text("Info_CategoryDownloadSucc"));
             }
-            catch
+            catch (Exception ex)
             {
+                e.Result = ex.Message;
             }
         }
 
@@ -811,7 +817,10 @@ namespace MeldeBex
             lvCategory.Enabled = true;
             btnDownload.Text = "下载分类图片";
 
-            Utils.MessageBox_Info(UIText.Text("Info_CategoryDownloadSucc"));
+            if (e.Result != null)
+                Utils.MessageBox_Error(e.Result.ToString());
+            else
+                Utils.MessageBox_Info(UIText.Text("Info_CategoryDownloadSucc"));
         }
 
         private void BindAlbum()
@@ -909,11 +918,21 @@ namespace MeldeBex
             int i = 0;
             foreach (mod_category_item info in (List<mod_category_item>)e.Argument)
             {
-                ListViewItem lvi = lvCover.Items[i];
+                Image img = Utils.ImageFromUrl(info.c_cover);
+                // 在界面线程中加入列表；已打开其他相册时停止
+                bool shown = (bool)this.Invoke(new Func<bool>(delegate
+                {
+                    if (i >= lvCover.Items.Count || lvCover.Items[i].Tag != info)
+                        return false;
+                    ListViewItem lvi = lvCover.Items[i];
 
-                ilCover.Images.Add(Utils.ImageFromUrl(info.c_cover));
-                ilCover.Images.Add(Utils.ImageFromImage(ilCover.Images[ilCover.Images.Count - 1]));
-                lvi.ImageIndex = ilCover.Images.Count - 2;
+                    ilCover.Images.Add(img);
+                    ilCover.Images.Add(Utils.ImageFromImage(ilCover.Images[ilCover.Images.Count - 1]));
+                    lvi.ImageIndex = ilCover.Images.Count - 2;
+                    return true;
+                }));
+                if (!shown)
+                    return;
                 i++;
             }
             ClearProgress();
@@ -930,8 +949,9 @@ namespace MeldeBex
             {
                 e.Result = yupoo.getCategory();
             }
-            catch
+            catch (Exception ex)
             {
+                ((BackgroundWorker)sender).ReportProgress(0, ex.Message);
             }
         }
 
@@ -974,11 +994,21 @@ namespace MeldeBex
             int i = 0;
             foreach (mod_photo_item info in (List<mod_photo_item>)e.Argument)
             {
-                ListViewItem lvi = lvPicture.Items[i];
+                Image img = Utils.ImageFromUrl(info.p_photo);
+                // 在界面线程中加入列表；已打开其他分类时停止
+                bool shown = (bool)this.Invoke(new Func<bool>(delegate
+                {
+                    if (i >= lvPicture.Items.Count || lvPicture.Items[i].Tag != info)
+                        return false;
+                    ListViewItem lvi = lvPicture.Items[i];
 
-                ilPicture.Images.Add(Utils.ImageFromUrl(info.p_photo));
-                ilPicture.Images.Add(Utils.ImageFromImage(ilPicture.Images[ilPicture.Images.Count - 1]));
-                lvi.ImageIndex = ilPicture.Images.Count - 2;
+                    ilPicture.Images.Add(img);
+                    ilPicture.Images.Add(Utils.ImageFromImage(ilPicture.Images[ilPicture.Images.Count - 1]));
+                    lvi.ImageIndex = ilPicture.Images.Count - 2;
+                    return true;
+                }));
+                if (!shown)
+                    return;
                 i++;
             }
             ClearProgress();
@@ -993,8 +1023,9 @@ namespace MeldeBex
             {
                 e.Result = yupoo.getThumb();
             }
-            catch
+            catch (Exception ex)
             {
+                ((BackgroundWorker)sender).ReportProgress(0, ex.Message);
             }
         }
 

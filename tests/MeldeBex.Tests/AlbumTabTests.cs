@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -100,6 +104,120 @@ namespace MeldeBex.Tests
                 ui.Call(() => { lvPicture.Items[1].Selected = true; });
                 ui.Run("btnOpenInIE_Click");
                 Assert.True(TestEnv.WasOpened(photos + "a2.jpg/"));
+            }
+        }
+
+        [Fact]
+        public void OpeningAnotherAlbumOrCategoryWhileThumbnailsLoadShowsOnlyItsOwn()
+        {
+            int[] ids = new[] { "alice", "bob" }.Select(user =>
+                BaseDAL<mod_album_item>.addOne(new mod_album_item { a_title = user, a_url = "http://v.yupoo.com/photos/" + user + "/albums/", a_path = user })).ToArray();
+            using (Ui ui = new Ui())
+            using (HeldPictures held = new HeldPictures())
+            {
+                ListView lvAlbum = ui.Get<ListView>("lvAlbum"), lvCover = ui.Get<ListView>("lvCover"), lvPicture = ui.Get<ListView>("lvPicture");
+                ImageList ilCover = ui.Get<ImageList>("ilCover"), ilPicture = ui.Get<ImageList>("ilPicture");
+                Action<int> open = id =>
+                {
+                    ui.Call(() => lvAlbum.Items.Cast<ListViewItem>().First(i => ((mod_album_item)i.Tag).a_id == id).Selected = true);
+                    ui.Run("lvAlbum_DoubleClick");
+                };
+                Action<int> openCategory = index =>
+                {
+                    ui.Call(() => { lvCover.FocusedItem = lvCover.Items[index]; });
+                    ui.Run("lvCover_DoubleClick");
+                };
+
+                // alice's first cover is on its way when bob's album is opened
+                open(ids[0]);
+                ui.WaitFor(() => held.Count == 1);
+                open(ids[1]);
+                ui.WaitFor(() => held.Count == 2);
+                held.Release();
+                ui.WaitFor(() => ilCover.Images.Count >= 2);
+                Thread.Sleep(1000);
+                Assert.Equal(new[] { "冬装 0" }, ui.Call(() => lvCover.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.ImageIndex).ToArray()));
+                Assert.Equal(2, ui.Call(() => ilCover.Images.Count));
+
+                // 春装's first thumbnail is on its way when 夏装 is opened
+                open(ids[0]);
+                ui.WaitFor(() => ilCover.Images.Count == 6 && lvCover.Items[2].ImageIndex == 4);
+                held.Hold();
+                openCategory(1);
+                ui.WaitFor(() => held.Count == 1);
+                openCategory(0);
+                ui.WaitFor(() => held.Count == 2);
+                held.Release();
+                ui.WaitFor(() => ilPicture.Images.Count >= 4);
+                Thread.Sleep(1000);
+                Assert.Equal(new[] { "b1 0", "b2 2" }, ui.Call(() => lvPicture.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.ImageIndex).ToArray()));
+                Assert.Equal(4, ui.Call(() => ilPicture.Images.Count));
+            }
+        }
+
+        /// <summary>A proxy in front of the website stand-in that holds each thumbnail request until released.</summary>
+        private sealed class HeldPictures : IDisposable
+        {
+            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            private ManualResetEventSlim released = new ManualResetEventSlim();
+            public int Count;
+
+            public HeldPictures()
+            {
+                listener.Start();
+                new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            TcpClient client = listener.AcceptTcpClient();
+                            ThreadPool.QueueUserWorkItem(_ => Pass(client));
+                        }
+                    }
+                    catch (SocketException) { }
+                }) { IsBackground = true }.Start();
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            }
+
+            private void Pass(TcpClient client)
+            {
+                using (client)
+                using (TcpClient site = new TcpClient("127.0.0.1", TestEnv.Site.Port))
+                {
+                    NetworkStream from = client.GetStream();
+                    List<byte> head = new List<byte>();
+                    while (head.Count < 4 || Encoding.ASCII.GetString(head.GetRange(head.Count - 4, 4).ToArray()) != "\r\n\r\n")
+                    {
+                        head.Add((byte)from.ReadByte());
+                    }
+                    if (Encoding.UTF8.GetString(head.ToArray()).Contains("square.jpg"))
+                    {
+                        ManualResetEventSlim gate = released;
+                        Interlocked.Increment(ref Count);
+                        gate.Wait();
+                    }
+                    site.GetStream().Write(head.ToArray(), 0, head.Count);
+                    site.GetStream().CopyTo(from);
+                }
+            }
+
+            public void Hold()
+            {
+                Count = 0;
+                released = new ManualResetEventSlim();
+            }
+
+            public void Release()
+            {
+                released.Set();
+            }
+
+            public void Dispose()
+            {
+                Release();
+                listener.Stop();
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + TestEnv.Site.Port);
             }
         }
 
