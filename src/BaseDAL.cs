@@ -104,7 +104,7 @@ namespace MeldeBex
         protected static DbDataReader getAllListSource(string fields, string query, string order)
         {
             T one = (T)Activator.CreateInstance(typeof(T), new object());
-            string sql = one.CMD_SeleteAllList(fields, query, order);
+            string sql = one.CMD_SelectAllList(fields, query, order);
             return DataProvider.DBConn.cmdExecuteReader(sql);
         }
 

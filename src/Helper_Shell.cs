@@ -75,7 +75,7 @@ namespace MeldeBex
         //
         public delegate void NodeSelected(object sender,TreeViewEventArgs e);
         public static NodeSelected NodeSelectedNotify = null;
-        public static void SetNotity(NodeSelected handle)
+        public static void SetNotify(NodeSelected handle)
         {
             NodeSelectedNotify = handle;
         }
@@ -144,41 +144,41 @@ namespace MeldeBex
                 foreach (DriveInfo Drive in myLocalDrives)
                 {
                     string tmpStr = string.Empty;
-                    string imgIndex = string.Empty;
+                    string imgKey = string.Empty;
                     string label = string.Empty;
-                    int DriveLenght = 0;
+                    int LabelLength = 0;
                     try
                     {
                         label = Drive.VolumeLabel;
-                        DriveLenght = label.Length;
+                        LabelLength = label.Length;
                     }
                     catch
                     {
-                        DriveLenght = 0;
+                        LabelLength = 0;
                     }
                     switch (Drive.DriveType)
                     {
                         case DriveType.Fixed:
-                            tmpStr = DriveLenght == 0 ? "本地磁盘" : Drive.VolumeLabel;
-                            imgIndex = "DriveFixed";
+                            tmpStr = LabelLength == 0 ? "本地磁盘" : Drive.VolumeLabel;
+                            imgKey = "DriveFixed";
                             break;
                         case DriveType.CDRom:
-                            tmpStr = DriveLenght == 0 ? "DVD 驱动器" : Drive.VolumeLabel;
-                            imgIndex = "DriveCDRom";
+                            tmpStr = LabelLength == 0 ? "DVD 驱动器" : Drive.VolumeLabel;
+                            imgKey = "DriveCDRom";
                             break;
                         case DriveType.Removable:
-                            tmpStr = DriveLenght == 0 ? "可移动磁盘" : Drive.VolumeLabel;
-                            imgIndex = "DriveRemovable";
+                            tmpStr = LabelLength == 0 ? "可移动磁盘" : Drive.VolumeLabel;
+                            imgKey = "DriveRemovable";
                             break;
                         case DriveType.Network:
-                            tmpStr = DriveLenght == 0 ? "网络驱动器" : Drive.VolumeLabel;
-                            imgIndex = "DriveNetwork";
+                            tmpStr = LabelLength == 0 ? "网络驱动器" : Drive.VolumeLabel;
+                            imgKey = "DriveNetwork";
                             break;
                     }
                     tmpStr = string.Format("{0} ({1})", tmpStr == string.Empty ? label : tmpStr, Drive.Name.ToUpper().TrimEnd('\\'));
-                    if (imgIndex == string.Empty)
-                        imgIndex = "DriveUnknown";
-                    TreeNode newNODE = CreateTreeNode(tmpStr, imgIndex);
+                    if (imgKey == string.Empty)
+                        imgKey = "DriveUnknown";
+                    TreeNode newNODE = CreateTreeNode(tmpStr, imgKey);
                     newNODE.Tag = "drive";
                     MyComputerNode.Nodes.Add(newNODE);
                     AddDirectories(newNODE);

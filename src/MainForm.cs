@@ -366,7 +366,7 @@ namespace MeldeBex
         private void bwTask_DoWork(object sender, DoWorkEventArgs e)
         {
             mod_task_item info = (mod_task_item)e.Argument;
-            info.UserThunder = cbThunderAgent.Checked;
+            info.UseThunder = cbThunderAgent.Checked;
             info.Run(bwTask);
         }
 
@@ -1056,8 +1056,8 @@ namespace MeldeBex
             }
             else
             {
-                Utils.AblumType type = Utils.getAlbumType(url);
-                if (type == Utils.AblumType.None)
+                Utils.AlbumType type = Utils.getAlbumType(url);
+                if (type == Utils.AlbumType.None)
                 {
                     Utils.MessageBox_Error(UIText.Text("Error_AlbumNotSupport"));
                     txtQuickAlbumUrl.Focus();
@@ -1500,7 +1500,7 @@ namespace MeldeBex
             //产生一个图
             Image bm = new Bitmap(picToolWatermarkPreview.Width, picToolWatermarkPreview.Height);
             //透明度
-            float alpah = 1F - (float)((float)numToolWatermarkUseImageTransparent.Value / (float)100);
+            float alpha = 1F - (float)((float)numToolWatermarkUseImageTransparent.Value / (float)100);
             using (Graphics g = Graphics.FromImage(bm))
             {
                 if (cbToolWatermarkUseImage.Checked && System.IO.File.Exists(Helper_ImageTool.mSetting.WaterMarkUseImageSrc))
@@ -1552,7 +1552,7 @@ namespace MeldeBex
                 new float[] {1, 0, 0, 0, 0},
                 new float[] {0, 1, 0, 0, 0},
                 new float[] {0, 0, 1, 0, 0},
-                new float[] {0, 0, 0, alpah, 0},
+                new float[] {0, 0, 0, alpha, 0},
                 new float[] {0, 0, 0, 0, 1}
                 };
 
@@ -1589,7 +1589,7 @@ namespace MeldeBex
 
             //初始化目录树
             Helper_Shell.CreateShellTree(tvFolder);
-            Helper_Shell.SetNotity(new Helper_Shell.NodeSelected(tvFolderNodeSelected));
+            Helper_Shell.SetNotify(new Helper_Shell.NodeSelected(tvFolderNodeSelected));
 
             Helper_ImageTool.LoadSetting();
 

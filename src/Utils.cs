@@ -15,11 +15,11 @@ namespace MeldeBex
     public class Utils
     {
         #region 相册地址
-        public enum AblumType { None, Yupoo }
+        public enum AlbumType { None, Yupoo }
 
-        public static AblumType getAlbumType(string url)
+        public static AlbumType getAlbumType(string url)
         {
-            return Regex.IsMatch(url, @"^http://([\w-]+\.)*yupoo\.com(/|$)", RegexOptions.IgnoreCase) ? AblumType.Yupoo : AblumType.None;
+            return Regex.IsMatch(url, @"^http://([\w-]+\.)*yupoo\.com(/|$)", RegexOptions.IgnoreCase) ? AlbumType.Yupoo : AlbumType.None;
         }
 
         public static bool URL_get(string url, out string text)

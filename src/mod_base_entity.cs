@@ -181,7 +181,7 @@ namespace MeldeBex
             return string.IsNullOrEmpty(query) ? string.Empty : " WHERE " + query;
         }
 
-        public string CMD_SeleteAllList(string fields, string query, string order)
+        public string CMD_SelectAllList(string fields, string query, string order)
         {
             return string.Format("SELECT {0} FROM [{1}]{2}{3}", string.IsNullOrEmpty(fields) ? "*" : fields, Schema_TableName, Where(query), OrderBy(order));
         }

@@ -16,7 +16,7 @@ namespace MeldeBex
         private mod_album_item _album;
         private mod_category_item _category;
         private List<mod_photo_item> _photos;
-        private bool _userThunder;
+        private bool _useThunder;
 
         #endregion
 
@@ -25,10 +25,10 @@ namespace MeldeBex
         /// <summary>
         /// 交给迅雷下载
         /// </summary>
-        public bool UserThunder
+        public bool UseThunder
         {
-            get { return this._userThunder; }
-            set { this._userThunder = value; }
+            get { return this._useThunder; }
+            set { this._useThunder = value; }
         }
 
         #endregion
@@ -64,7 +64,7 @@ namespace MeldeBex
                 }
             }
 
-            if (UserThunder)
+            if (UseThunder)
             {
                 Helper_Thunder.AddTasks(photos);
             }
@@ -73,8 +73,8 @@ namespace MeldeBex
                 for (int i = 0; i < photos.Count; i++)
                 {
                     mod_photo_item info = photos[i];
-                    string state = string.Format(UserThunder ? "已交给迅雷 {0}/{1}：{2}" : "已下载 {0}/{1}：{2}", i + 1, photos.Count, info.p_title);
-                    if (!UserThunder)
+                    string state = string.Format(UseThunder ? "已交给迅雷 {0}/{1}：{2}" : "已下载 {0}/{1}：{2}", i + 1, photos.Count, info.p_title);
+                    if (!UseThunder)
                     {
                         try
                         {

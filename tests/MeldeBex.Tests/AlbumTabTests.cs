@@ -228,7 +228,7 @@ namespace MeldeBex.Tests
         [InlineData("http://alice.yupoo.com/", "http://www.yupoo.com/photos/alice/albums/")]
         public void EachAddressFormGivesTheAlbumsPageAndTitle(string url, string albums)
         {
-            Assert.Equal(Utils.AblumType.Yupoo, Utils.getAlbumType(url));
+            Assert.Equal(Utils.AlbumType.Yupoo, Utils.getAlbumType(url));
             mod_siteinfo_item info = new Helper_Yupoo(url).getAlbumInfo(url);
             Assert.Equal(albums, info.MainUrl);
             Assert.Equal("alice", info.Title);
@@ -237,7 +237,7 @@ namespace MeldeBex.Tests
         [Fact]
         public void AnAddressThatIsNotYupooIsRefused()
         {
-            Assert.Equal(Utils.AblumType.None, Utils.getAlbumType("http://www.example.com/photos/alice/"));
+            Assert.Equal(Utils.AlbumType.None, Utils.getAlbumType("http://www.example.com/photos/alice/"));
             Exception e = Assert.Throws<Exception>(() => new Helper_Yupoo("http://www.example.com/photos/alice/"));
             Assert.Equal(UIText.Text("Error_AlbumNotSupport"), e.Message);
         }

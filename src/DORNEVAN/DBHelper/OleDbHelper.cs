@@ -10,8 +10,8 @@ namespace DORNEVAN.DBHelper
 	/// </summary>
 	public class OleDbHelper : DBHelperBase
 	{
-		public delegate void ExepctionNotifyDelegate(OleDbException ex);
-		public static ExepctionNotifyDelegate SystemResourceExceeded = null;
+		public delegate void ExceptionNotifyDelegate(OleDbException ex);
+		public static ExceptionNotifyDelegate SystemResourceExceeded = null;
 
 		#region 属性方法
 		public override bool IsCompactDatabase()
