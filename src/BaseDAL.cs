@@ -221,8 +221,7 @@ namespace MeldeBex
                     object oVal = meProperty[i].GetValue(one, null);
                     if (oVal is DateTime)
                     {
-                        DateTime dVal = (DateTime)oVal;
-                        oVal = dVal.ToString();
+                        oVal = ((DateTime)oVal).ToString();
                     }
                     parmValues.Add(oVal);
 
@@ -335,7 +334,7 @@ namespace MeldeBex
                 {
                     throw new Exception("key field value cannot be changed...");
                 }
-                object oVal = one.GetValue(key, (string)null);//不修改的情况根本不添加
+                object oVal = one.GetValue(key, null);//不修改的情况根本不添加
                 if (oVal == null)
                 {
                     continue;
@@ -344,8 +343,7 @@ namespace MeldeBex
                 parmNames.Add("@" + key);
                 if (oVal is DateTime)
                 {
-                    DateTime dt = (DateTime)oVal;
-                    oVal = dt.ToString();
+                    oVal = ((DateTime)oVal).ToString();
                 }
                 parmValues.Add(oVal);
 
@@ -511,7 +509,7 @@ namespace MeldeBex
 
         public static object getSingleFieldFromEntity(T one, string field, string query, string order)
         {
-            if ((object)one == null)
+            if (one == null)
             {
                 one = (T)Activator.CreateInstance(typeof(T), new object());
             }

@@ -450,7 +450,7 @@ namespace MeldeBex
                             else
                                 wo = mSetting.ResizeWidthValue;
                             if (mSetting.ResizeKeepRatio)
-                                ho = (int)wo * height / width;
+                                ho = wo * height / width;
                             else
                                 ho = height;
                         }
@@ -461,7 +461,7 @@ namespace MeldeBex
                             else
                                 ho = mSetting.ResizeHeightValue;
                             if (mSetting.ResizeKeepRatio)
-                                wo = (int)ho * width / height;
+                                wo = ho * width / height;
                             else
                                 wo = width;
                         }
@@ -469,22 +469,22 @@ namespace MeldeBex
                     case ResizeMode.RM_ByPercent:
                         if (mSetting.ResizeWidthValue > 0 && mSetting.ResizeHeightValue > 0)
                         {
-                            wo = (int)width * mSetting.ResizeWidthValue / 100;
-                            ho = (int)height * mSetting.ResizeHeightValue / 100;
+                            wo = width * mSetting.ResizeWidthValue / 100;
+                            ho = height * mSetting.ResizeHeightValue / 100;
                         }
                         else if (mSetting.ResizeWidthValue > 0)
                         {
-                            wo = (int)width * mSetting.ResizeWidthValue / 100;
+                            wo = width * mSetting.ResizeWidthValue / 100;
                             if (mSetting.ResizeKeepRatio)
-                                ho = (int)wo * height / width;
+                                ho = wo * height / width;
                             else
                                 ho = height;
                         }
                         else
                         {
-                            ho = (int)height * mSetting.ResizeHeightValue / 100;
+                            ho = height * mSetting.ResizeHeightValue / 100;
                             if (mSetting.ResizeKeepRatio)
-                                wo = (int)ho * width / height;
+                                wo = ho * width / height;
                             else
                                 wo = width;
                         }

@@ -107,14 +107,7 @@ namespace MeldeBex
         }
         private static void tv_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            if (e.Node.Text == ROOT_TITLE)
-            {
-                CurrentNode = e.Node;
-            }
-            else
-            {
-                CurrentNode = e.Node;
-            }
+            CurrentNode = e.Node;
             if (NodeSelectedNotify != null)
             {
                 NodeSelectedNotify(sender, e);

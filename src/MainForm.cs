@@ -1500,7 +1500,7 @@ namespace MeldeBex
             //产生一个图
             Image bm = new Bitmap(picToolWatermarkPreview.Width, picToolWatermarkPreview.Height);
             //透明度
-            float alpha = 1F - (float)((float)numToolWatermarkUseImageTransparent.Value / (float)100);
+            float alpha = 1F - (float)numToolWatermarkUseImageTransparent.Value / 100;
             using (Graphics g = Graphics.FromImage(bm))
             {
                 if (cbToolWatermarkUseImage.Checked && System.IO.File.Exists(Helper_ImageTool.mSetting.WaterMarkUseImageSrc))

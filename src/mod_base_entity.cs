@@ -108,7 +108,7 @@ namespace MeldeBex
 
         public int GetValue(string field, int def)
         {
-            return DBDataRetriever.getFieldValue(GetValue(field, (object)null), def);
+            return DBDataRetriever.getFieldValue(GetValue(field, null), def);
         }
 
         public object GetValue(string field, object def)

@@ -71,5 +71,5 @@ namespace DORNEVAN.DBHelper
 
 			return true;
 		}
-	} //7 end class
-} //6 end namespace
+	} // end class
+} // end namespace

@@ -29,5 +29,5 @@ namespace DORNEVAN.DBHelper
 		public DBDataField(DBHelperEnums.DBDataType _type, string _title, int _size) : this(_type, _title, _size, false)
 		{
 		}
-	} //7 end class
-} //6 end namespace
+	} // end class
+} // end namespace

@@ -72,5 +72,5 @@ namespace DORNEVAN.DBHelper
 
 			return i;
 		}
-	} //7 end class
-} //6 end namespace
+	} // end class
+} // end namespace

@@ -895,5 +895,5 @@ namespace DORNEVAN.DBHelper
 			return null;
 		}
 
-	} //7 end class
-} //6 end namespace
+	} // end class
+} // end namespace

@@ -53,5 +53,5 @@ namespace DORNEVAN.DBHelper
 			odDESC = 1  //降序
 		}
 
-	} //7 end class
-} //6 end namespace
+	} // end class
+} // end namespace

@@ -52,5 +52,5 @@ namespace DORNEVAN.DBHelper
 
 			return helper;
 		}
-	} //7 end class
-} //6 end namespace
+	} // end class
+} // end namespace
