@@ -183,23 +183,45 @@ namespace MeldeBex.Tests
             private void Pass(TcpClient client)
             {
                 using (client)
-                using (TcpClient site = new TcpClient("127.0.0.1", TestEnv.Site.Port))
                 {
                     NetworkStream from = client.GetStream();
-                    List<byte> head = new List<byte>();
-                    while (head.Count < 4 || Encoding.ASCII.GetString(head.GetRange(head.Count - 4, 4).ToArray()) != "\r\n\r\n")
+                    // Mono may send its next request on the same connection: pass each one on
+                    for (byte[] head = ReadHead(from); head != null; head = ReadHead(from))
                     {
-                        head.Add((byte)from.ReadByte());
+                        if (Encoding.UTF8.GetString(head).Contains("square.jpg"))
+                        {
+                            ManualResetEventSlim gate = released;
+                            Interlocked.Increment(ref Count);
+                            gate.Wait();
+                        }
+                        using (TcpClient site = new TcpClient("127.0.0.1", TestEnv.Site.Port))
+                        {
+                            site.GetStream().Write(head, 0, head.Length);
+                            site.GetStream().CopyTo(from);
+                        }
                     }
-                    if (Encoding.UTF8.GetString(head.ToArray()).Contains("square.jpg"))
-                    {
-                        ManualResetEventSlim gate = released;
-                        Interlocked.Increment(ref Count);
-                        gate.Wait();
-                    }
-                    site.GetStream().Write(head.ToArray(), 0, head.Count);
-                    site.GetStream().CopyTo(from);
                 }
+            }
+
+            /// <summary>A request's head, or null once the program has closed the connection.</summary>
+            private static byte[] ReadHead(NetworkStream from)
+            {
+                List<byte> head = new List<byte>();
+                while (head.Count < 4 || Encoding.ASCII.GetString(head.GetRange(head.Count - 4, 4).ToArray()) != "\r\n\r\n")
+                {
+                    int b;
+                    try
+                    {
+                        b = from.ReadByte();
+                    }
+                    catch (IOException)
+                    {
+                        return null;
+                    }
+                    if (b < 0) return null;
+                    head.Add((byte)b);
+                }
+                return head.ToArray();
             }
 
             public void Hold()
